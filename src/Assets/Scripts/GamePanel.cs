@@ -59,14 +59,14 @@ public class GamePanel : MonoBehaviour
     /// <summary>
     /// 让按钮可以点击，并且其他按钮不能点击
     /// </summary>
-    /// <param name="tempEnum"></param>
-    public void CanClick(GameBtnEnum tempEnum)
+    /// <param name="btnEnum"></param>
+    public void CanClick(GameBtnEnum btnEnum)
     {
         // 设置对应编号的按钮可用
         foreach (Button item in m_btnArray)
         {
             
-            if (tempEnum.ToString() == item.gameObject.name)
+            if (btnEnum.ToString() == item.gameObject.name)
             {
                 item.interactable = true;
             }
